@@ -1,0 +1,22 @@
+using UnityEngine;
+
+namespace ArmyChess
+{
+    public class TestLoadChessBoardButtonScp : MonoBehaviour
+    {
+        string filePath;
+        ChessBoardScp chessBoardScp;
+        // Start is called before the first frame update
+
+        void Start()
+        {
+            // Uses the same file name that the save button writes to.
+            filePath = Application.persistentDataPath + "/ChessBoardRecord_Test.txt";
+            chessBoardScp = GameObject.Find("ChessBoard").GetComponent<ChessBoardScp>();
+        }
+        public void Click()
+        {
+            chessBoardScp.Load(filePath);
+        }
+    }
+}
