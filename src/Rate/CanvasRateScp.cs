@@ -7,7 +7,7 @@ using UnityEngine.UI;
 namespace Rate
 {
     /// <summary>
-    /// Drives the rate prompt: picks an in-editor native prompt or the Android three-choice panel,
+    /// Drives the rate prompt: picks the iOS native prompt or the Android three-choice panel,
     /// and keeps each panel hidden until its step is reached.
     /// </summary>
     public class CanvasRateScp : MonoBehaviour
@@ -67,7 +67,7 @@ namespace Rate
                 AppEntryScp.Platform platform = (AppEntryScp.Platform)Enum.Parse(typeof(AppEntryScp.Platform), PlayerPrefs.GetString("platform"));
 
                 StatisticScp.RecordRateTime();
-                if (platform == AppEntryScp.Platform.EDITOR)
+                if (platform == AppEntryScp.Platform.IOS)
                 {
                     this.ShowInnerRate();
                 }
@@ -85,10 +85,10 @@ namespace Rate
         public bool IsTimeToShow()
         {
             AppEntryScp.Platform platform = (AppEntryScp.Platform)Enum.Parse(typeof(AppEntryScp.Platform), PlayerPrefs.GetString("platform"));
-            if (platform == AppEntryScp.Platform.EDITOR)
+            if (platform == AppEntryScp.Platform.IOS)
             {
                 int inner = StatisticScp.GetRateInner();
-                // The editor prompt stops after more than three recorded inner prompts.
+                // The iOS prompt stops after more than three recorded inner prompts.
                 if (inner > 3)
                 {
                     return false;
