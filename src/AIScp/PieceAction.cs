@@ -298,5 +298,67 @@ namespace AIScp
         }
 
     }
+    //棋盘上的一步行动(翻棋、移动、移除), 同时记录搜索得到的分数
+    public class PieceAction : System.IComparable<PieceAction>
+    {
+        public enum ID
+        {
+            NONE,//空步
+            ROLL,//翻棋
+            MOVE,//移动(含吃子)
+            REMOVE,//移除(被吃的记录)
+            ROLLANDCHANGE,//翻棋并变身
+        }
+        /// <summary>
+        /// Kinds of a root action. CombinePieceAction takes them round-robin in this order,
+        /// skipping NONE and TAIL: KILL leads and TAIL comes last.
+        /// </summary>
+        public enum ID2
+        {
+            NONE,
+            KILL,//吃子
+            PROTECT,//保护己方棋子
+            ESCAPE,//逃离威胁
+            ATTACK,//逼近对方棋子
+            OCCUPY,//占领行营、大本营
+            ROLL,//翻棋
+            OTHER,//其他
+            ABDICATE,//让出行营
+            DRAW,//同归于尽
+            DISCARD,//送子、重复(丢弃)
+            TAIL,//劣势下的同归于尽
+        }
+        public ID id;
+        public PieceScp.CAMP camp;
+        public PieceScp.ROLE role;
+        public PieceScp.STATUS status;
+        public Vector4 move;//x,y为起点行列, z,w为终点行列
+        public Vector2 roll;//翻棋的行列
+        public Vector2 remove;//被移除棋子的行列
+        public float eScoreOwn;//自己的分数
+        public float eScoreOther;//对方的分数
+
+        public float GetEScore()
+        {
+            return eScoreOwn - eScoreOther;
+        }
+        //交换双方分数(PVS)
+        public void ExchangeEScore()
+        {
+            float eScore = eScoreOwn;
+            eScoreOwn = eScoreOther;
+            eScoreOther = eScore;
+        }
+        public int CompareTo(PieceAction other)
+        {
+            return GetEScore().CompareTo(other.GetEScore());
+        }
+        //编码, 用于判断重复的行动
+        public string Encode()
+        {
+            return PieceScp.GetKey(id, camp, role, status, (int)move.x, (int)move.y, (int)move.z, (int)move.w,
+                (int)roll.x, (int)roll.y, (int)remove.x, (int)remove.y);
+        }
+    }
 
 }
