@@ -36,14 +36,14 @@ namespace CubeClear
         private static int awardNum = 3;
 
         /// <summary>
-        /// Shape ids offered per game mode. A mode missing here, such as HEXAGON, makes
-        /// AwardsFactory throw KeyNotFoundException.
+        /// Shape ids offered per game mode.
         /// </summary>
         private static Dictionary<home.GameStarterScp.GAMEMODE, List<int>> bluePrintShapeSet = new Dictionary<home.GameStarterScp.GAMEMODE, List<int>>()
      			{
-				    {home.GameStarterScp.GAMEMODE.BOX, new List<int> {1, 3, 4, 5, 6, 7, 8, 13, 14}},
-                    {home.GameStarterScp.GAMEMODE.BOX_HEXAGON, new List<int> {1, 3, 4, 5, 6, 7, 8, 13, 14}},
-                    {home.GameStarterScp.GAMEMODE.TRIANGLE, new List<int> {0, 2, 3, 4, 5, 6, 7, 8, 9, 10}}
+				    {home.GameStarterScp.GAMEMODE.CUBECLEAR_BAIBIAN, new List<int> {1, 3, 4, 5, 6, 7, 8, 13, 14}},
+                    {home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI, new List<int> {1, 3, 4, 5, 6, 7, 8, 13, 14}},
+                    {home.GameStarterScp.GAMEMODE.CUBECLEAR_BAOSHI, new List<int> {0, 2, 3, 4, 5, 6, 7, 8, 9, 10}},
+                    {home.GameStarterScp.GAMEMODE.CUBECLEAR_LIUBIAN, new List<int> {16, 17, 18, 19, 20}}
      			};
 
         private List<Tuple<AwardType, int>> awards = new List<Tuple<AwardType, int>>();

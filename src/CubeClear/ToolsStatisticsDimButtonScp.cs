@@ -41,25 +41,25 @@ namespace CubeClear
         public static Dictionary<home.GameStarterScp.GAMEMODE, Dictionary<Dimension, int>> gameScoreThreshold = new
      	        Dictionary<home.GameStarterScp.GAMEMODE, Dictionary<Dimension, int>>
 		        {
-				    {home.GameStarterScp.GAMEMODE.BOX, new Dictionary<Dimension, int> {
+				    {home.GameStarterScp.GAMEMODE.CUBECLEAR_BAIBIAN, new Dictionary<Dimension, int> {
                         {Dimension.DAY, 200},
                         {Dimension.WEEK, 500},
                         {Dimension.MONTH, 1000},
                         {Dimension.HISTORY, 2000}
                     }},
-                    {home.GameStarterScp.GAMEMODE.TRIANGLE, new Dictionary<Dimension, int> {
+                    {home.GameStarterScp.GAMEMODE.CUBECLEAR_BAOSHI, new Dictionary<Dimension, int> {
                         {Dimension.DAY, 200},
                         {Dimension.WEEK, 500},
                         {Dimension.MONTH, 1000},
                         {Dimension.HISTORY, 2000}
                     }},
-                    {home.GameStarterScp.GAMEMODE.HEXAGON, new Dictionary<Dimension, int> {
+                    {home.GameStarterScp.GAMEMODE.CUBECLEAR_LIUBIAN, new Dictionary<Dimension, int> {
                         {Dimension.DAY, 2000},
                         {Dimension.WEEK, 5000},
                         {Dimension.MONTH, 10000},
                         {Dimension.HISTORY, 20000}
                     }},
-                    {home.GameStarterScp.GAMEMODE.BOX_HEXAGON, new Dictionary<Dimension, int> {
+                    {home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI, new Dictionary<Dimension, int> {
                         {Dimension.DAY, 2000},
                         {Dimension.WEEK, 5000},
                         {Dimension.MONTH, 10000},
