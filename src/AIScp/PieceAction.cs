@@ -354,9 +354,10 @@ namespace AIScp
             return GetEScore().CompareTo(other.GetEScore());
         }
         //编码, 用于判断重复的行动
+        //status不参与编码: 移动的总是正面棋子, 翻的总是背面棋子
         public string Encode()
         {
-            return PieceScp.GetKey(id, camp, role, status, (int)move.x, (int)move.y, (int)move.z, (int)move.w,
+            return PieceScp.GetKey(id, camp, role, (int)move.x, (int)move.y, (int)move.z, (int)move.w,
                 (int)roll.x, (int)roll.y, (int)remove.x, (int)remove.y);
         }
     }
