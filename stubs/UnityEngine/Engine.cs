@@ -66,7 +66,8 @@ namespace UnityEngine
             return behaviours.FindAll(mb => mb.enabledState).ToArray();
         }
 
-        internal static void Frame()
+        /// <summary>One frame; a UI event (a click) is handled after Start, as the EventSystem does.</summary>
+        internal static void Frame(Action uiEvent = null)
         {
             Time.frameCount++;
             Time.time += Time.deltaTime;
@@ -75,6 +76,7 @@ namespace UnityEngine
                 if (!mb.started && mb.enabledState) { mb.started = true; mb.SendEngineMessage("Start"); }
             }
             foreach (MonoBehaviour mb in Running()) if (mb.started) mb.SendEngineMessage("FixedUpdate");
+            if (uiEvent != null) uiEvent();
             foreach (MonoBehaviour mb in Running()) if (mb.started) mb.SendEngineMessage("Update");
             foreach (MonoBehaviour mb in Running())
             {

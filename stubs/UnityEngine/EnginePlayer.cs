@@ -51,29 +51,35 @@ namespace UnityEngine
             return true;
         }
 
-        /// <summary>Clicks the active Button or Toggle of that name, then runs a frame.</summary>
+        /// <summary>Clicks the active Button or Toggle of that name during the next frame.</summary>
         public static bool Click(string name)
         {
-            GameObject go = GameObject.Find(name);
-            if (go == null) return false;
-            Button button = go.GetComponent<Button>();
-            Toggle toggle = go.GetComponent<Toggle>();
-            if (button != null && button.interactable) button.onClick.Invoke();
-            else if (toggle != null && toggle.interactable) toggle.Click();
-            else return false;
-            Engine.Frame();
-            return true;
+            bool done = false;
+            Engine.Frame(() =>
+            {
+                GameObject go = GameObject.Find(name);
+                if (go == null) return;
+                Button button = go.GetComponent<Button>();
+                Toggle toggle = go.GetComponent<Toggle>();
+                if (button != null && button.interactable) { done = true; button.onClick.Invoke(); }
+                else if (toggle != null && toggle.interactable) { done = true; toggle.Click(); }
+            });
+            return done;
         }
 
-        /// <summary>Picks an entry of the active Dropdown of that name, then runs a frame.</summary>
+        /// <summary>Picks an entry of the active Dropdown of that name during the next frame.</summary>
         public static bool Choose(string name, int index)
         {
-            GameObject go = GameObject.Find(name);
-            Dropdown dropdown = go == null ? null : go.GetComponent<Dropdown>();
-            if (dropdown == null) return false;
-            dropdown.value = index;
-            Engine.Frame();
-            return true;
+            bool done = false;
+            Engine.Frame(() =>
+            {
+                GameObject go = GameObject.Find(name);
+                Dropdown dropdown = go == null ? null : go.GetComponent<Dropdown>();
+                if (dropdown == null) return;
+                done = true;
+                dropdown.value = index;
+            });
+            return done;
         }
 
         /// <summary>Presses and releases at a screen point (pixels, origin bottom-left).</summary>
