@@ -12,12 +12,12 @@ using ArmyChess;
 //棋盘相关变量与函数
 public class ChessBoardScp : MonoBehaviour
 {
-    public const int rowNum = VirtualChessBoard.rowNum;
-    public const int colNum = VirtualChessBoard.colNum;
+    const int rowNum = VirtualChessBoard.rowNum;
+    const int colNum = VirtualChessBoard.colNum;
 
-    //棋盘图片的宽高, 以及格点(0,0)的位置、格点间距、河界宽度(图片像素); 棋盘图片与屏幕同宽
-    public const float boardWidthPicture = 1080f;
-    public const float boardHeightPicture = 1920f;
+    //棋盘图片的宽高, 以及格点(0,0)的位置、格点间距、河界宽度(图片像素); 棋盘图片整张放进屏幕并居中
+    const float boardWidthPicture = 1080f;
+    const float boardHeightPicture = 1920f;
     const float squareXPicture = 140f;
     const float squareYPicture = 215f;
     const float squareWidthPicture = 200f;
@@ -112,7 +112,7 @@ public class ChessBoardScp : MonoBehaviour
         player = new Player(transform, campPlayer);
         playerAI = new Player(transform, campAI);
         campTurn = campPlayer;
-        Debug.Log($"New game {gameMode}: Player is {campPlayer}, AI is {campAI}; Player's turn");
+        Debug.Log($"New game {gameMode}: Player is {campPlayer} and plays first, AI is {campAI}");
     }
 
     void Update()
@@ -416,7 +416,7 @@ public class ChessBoardScp : MonoBehaviour
         Rebuild(File.ReadAllText(filePath));
         VirtualChessBoardRecord.reset();
         SetUndoCount();
-        Debug.Log($"Board loaded from {filePath}; Player's turn");
+        Debug.Log($"Board loaded from {filePath}, Player to play");
     }
 
     //由棋局文本重建棋子、阵营与计数, 轮到用户
@@ -453,7 +453,7 @@ public class ChessBoardScp : MonoBehaviour
         Debug.Log($"AI thinks with {threadNum} thread(s)");
     }
 
-    float ScalePicture2Screen() { return Screen.width / boardWidthPicture; }
+    float ScalePicture2Screen() { return Mathf.Min(Screen.width / boardWidthPicture, Screen.height / boardHeightPicture); }
     public float WidthPicture2Screen(float widthPicture) { return SpaceMap.Picture2Screen(widthPicture, ScalePicture2Screen()); }
     public float HeightPicture2Screen(float heightPicture) { return SpaceMap.Picture2Screen(heightPicture, ScalePicture2Screen()); }
 
@@ -462,7 +462,7 @@ public class ChessBoardScp : MonoBehaviour
     {
         float xPicture = squareXPicture + rowCol.y * squareWidthPicture;
         float yPicture = squareYPicture + rowCol.x * squareHeightPicture + (rowCol.x >= 6 ? riverHeightPicture : 0);
-        return new Vector3(WidthPicture2Screen(xPicture), Screen.height / 2f + HeightPicture2Screen(boardHeightPicture / 2 - yPicture), 0);
+        return new Vector3(Screen.width / 2f + WidthPicture2Screen(xPicture - boardWidthPicture / 2), Screen.height / 2f + HeightPicture2Screen(boardHeightPicture / 2 - yPicture), 0);
     }
     public float WidthScreen2Unit(float xScreen) { return SpaceMap.Screen2Unit(xScreen, Screen.width); }
     public float HeightScreen2Unit(float yScreen) { return SpaceMap.Screen2Unit(yScreen, Screen.height); }

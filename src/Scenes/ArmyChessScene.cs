@@ -24,16 +24,18 @@ namespace Scenes
             GameObject chessBoard = new GameObject("ChessBoard");
             chessBoard.AddComponent<ChessBoardScp>().piecePrefab = piece.transform;
 
+            //界面按钮在棋盘下方
+            float bottom = 60 - Screen.height / 2f;
             Transform canvas = UI("Canvas", null, Screen.width / 2f, Screen.height / 2f, Screen.width, Screen.height).transform;
-            GameObject undo = UI("Undo", canvas, 400, -900, 200, 100, typeof(Image), typeof(Button));
+            GameObject undo = UI("Undo", canvas, 400, bottom, 200, 100, typeof(Image), typeof(Button));
             UndoButtonScp undoButtonScp = undo.AddComponent<UndoButtonScp>();
             undo.GetComponent<Button>().onClick.AddListener(undoButtonScp.Click);
             UI("UndoCountText", undo.transform, 0, 0, 200, 100, typeof(Text)).GetComponent<Text>().text = ChessBoardScp.undoCntInit.ToString();
-            GameObject save = UI("TestSaveButton", canvas, -400, -900, 200, 100, typeof(Image), typeof(Button));
+            GameObject save = UI("TestSaveButton", canvas, -400, bottom, 200, 100, typeof(Image), typeof(Button));
             save.GetComponent<Button>().onClick.AddListener(save.AddComponent<TestSaveChessBoardButtonScp>().Click);
-            GameObject load = UI("TestLoadButton", canvas, -150, -900, 200, 100, typeof(Image), typeof(Button));
+            GameObject load = UI("TestLoadButton", canvas, -150, bottom, 200, 100, typeof(Image), typeof(Button));
             load.GetComponent<Button>().onClick.AddListener(load.AddComponent<TestLoadChessBoardButtonScp>().Click);
-            GameObject threadNum = UI("ThreadNumDropdown", canvas, 150, -900, 200, 100, typeof(Dropdown));
+            GameObject threadNum = UI("ThreadNumDropdown", canvas, 150, bottom, 200, 100, typeof(Dropdown));
             threadNum.GetComponent<Dropdown>().AddOptions(new System.Collections.Generic.List<string> { "1", "2", "4" });
             threadNum.GetComponent<Dropdown>().onValueChanged.AddListener(threadNum.AddComponent<ThreadNumDropDownScp>().Change);
 
