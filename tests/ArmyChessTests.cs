@@ -29,6 +29,16 @@ public class ArmyChessTests
         EnginePlayer.Tap(p.x, p.y);
     }
     PieceScp Piece(int row, int col) { Transform t = board.GetPiece(row, col); return t == null ? null : t.GetComponent<PieceScp>(); }
+    // The first square, row by row, holding a piece of the camp that is not its flag.
+    void FirstPieceNotFlag(PieceScp.CAMP camp, out int row, out int col)
+    {
+        row = 0;
+        col = 0;
+        while (Piece(row, col) == null || Piece(row, col).GetCamp() != camp || Piece(row, col).GetRole() == PieceScp.ROLE.JUNQI)
+        {
+            if (++col == 5) { col = 0; row++; }
+        }
+    }
     string BoardText() { return VirtualChessBoard.Create(board).ToString(); }
     void WaitPlayerTurn(int turns) { Assert.True(EnginePlayer.RunUntil(() => LogCount("Player's turn") >= turns, 30)); }
     void LoadText(string text)
@@ -139,11 +149,8 @@ public class ArmyChessTests
     public void BaibianWheelStopsOnRoleAndPieceBecomesIt()
     {
         StartGame("BaibianButton");
-        int row = 0, col = 0;
-        while (Piece(row, col) == null || Piece(row, col).GetCamp() != board.campPlayer || Piece(row, col).GetRole() == PieceScp.ROLE.JUNQI)
-        {
-            if (++col == 5) { col = 0; row++; }
-        }
+        int row, col;
+        FirstPieceNotFlag(board.campPlayer, out row, out col);
         Tap(row, col);
         Assert.NotNull(GameObject.Find("BianshenImage"));
         EnginePlayer.Wait(1);
@@ -163,11 +170,8 @@ public class ArmyChessTests
     public void RangziAIPieceTurnedByUserLeavesTheBoard()
     {
         StartGame("RangziButton");
-        int row = 0, col = 0;
-        while (Piece(row, col) == null || Piece(row, col).GetCamp() != board.campAI || Piece(row, col).GetRole() == PieceScp.ROLE.JUNQI)
-        {
-            if (++col == 5) { col = 0; row++; }
-        }
+        int row, col;
+        FirstPieceNotFlag(board.campAI, out row, out col);
         Tap(row, col);
         Assert.Null(board.GetPiece(row, col));
         Assert.Equal(ChessBoardScp.rangziCntInit - 1, board.rangziCntBlue);
