@@ -224,6 +224,85 @@ public class CubeClearTests
         Assert.Equal(string.Format(format, 0, 0), Text("Canvas/ScoreInfoText"));
     }
 
+    /// <summary>
+    /// CUBECLEAR_XIAOMIEFANGKUAI: the rows of level 1's diamonds are filled with single cubes, so
+    /// each diamond is cleared and counted; then level 2's board is filled but for one hole in
+    /// each row and column, stuck below the pass score, and Relive brings the level back.
+    /// </summary>
+    [Fact]
+    public void DiamondLevelPassedGoesOnAndStuckBelowPassScoreIsLost()
+    {
+        CubeClearBoardScp board = StartGame("XiaomiefangkuaiButton");
+        string format = LanguageBase.GetValue(GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI, LanguageBase.LanguageType.CH, "Canvas_ScoreInfoText");
+        Assert.Equal("1000", Text("Canvas/ScorePass/Text"));
+        List<Vector2Int> diamonds = Diamonds(board);
+        Assert.Equal(3, diamonds.Count);
+        int score = 0;
+        HashSet<int> rows = new HashSet<int>();
+        foreach (Vector2Int diamond in diamonds) rows.Add(diamond.y);
+        foreach (int r in rows)
+        {
+            int inRow = diamonds.FindAll(d => d.y == r).Count;
+            score += (10 - inRow) * 10 + (10 + 10 * inRow * inRow) * 10;
+            for (int c = 0; c < 10; c++)
+            {
+                if (board.transform.Find(string.Format("Cube_{0}_{1}", c, r)) == null) Place(board, 0, 0, c, r);
+            }
+        }
+        Assert.Equal(0, GridCubes(board));
+        Assert.Equal(string.Format(format, rows.Count, 3, score), Text("Canvas/ScoreInfoText"));
+        Assert.NotNull(GameObject.Find("PassLevelImg"));
+        EnginePlayer.Wait(1.1f);
+        Assert.Equal(Value("Canvas_GameOverImg_Title", GameOverImgScp.STATUS.NEXTLEVEL), Text("Canvas/GameOverImg/Title"));
+        Assert.Equal("3000", Text("Canvas/GameOverImg/GameOverCurrentInfoImg/ScoreNextLevel/Text"));
+        Assert.Null(GameObject.Find("GameOverSureButton"));
+
+        Assert.True(EnginePlayer.Click("GameOverNextButton"));
+        Assert.Null(GameObject.Find("GameOverImg"));
+        Assert.Equal("2", Text("Canvas/ScoreLevel/Text"));
+        diamonds = Diamonds(board);
+        Assert.Equal(4, diamonds.Count);
+        int shift = 0;
+        while (diamonds.Exists(d => d.x == (d.y + shift) % 10)) shift++;
+        board.InitOneBluePrint(0, 0, BluePrintScp.BluePrintLocation.MIDDLE, BluePrintScp.STATUS.NORMAL);
+        board.InitOneBluePrint(0, 0, BluePrintScp.BluePrintLocation.RIGHT, BluePrintScp.STATUS.NORMAL);
+        List<Vector2Int> cells = new List<Vector2Int>();
+        for (int r = 0; r < 10; r++)
+        {
+            for (int c = 0; c < 10; c++)
+            {
+                if (c != (r + shift) % 10 && !diamonds.Contains(new Vector2Int(c, r))) cells.Add(new Vector2Int(c, r));
+            }
+        }
+        for (int i = 0; i < cells.Count; i++)
+        {
+            if (i == cells.Count - 1)
+            {
+                board.InitOneBluePrint(1, 0, BluePrintScp.BluePrintLocation.MIDDLE, BluePrintScp.STATUS.NORMAL);
+                board.InitOneBluePrint(1, 0, BluePrintScp.BluePrintLocation.RIGHT, BluePrintScp.STATUS.NORMAL);
+            }
+            Place(board, 0, 0, cells[i].x, cells[i].y);
+        }
+        Assert.Equal(Value("Canvas_GameOverImg_Title", GameOverImgScp.STATUS.GAMEOVER_NOSCORE), Text("Canvas/GameOverImg/Title"));
+        Assert.Equal(score + cells.Count * 10, board.scoreRecent[board.GetGameId()].T1);
+        Assert.Null(GameObject.Find("GameOverNextButton"));
+
+        Assert.True(EnginePlayer.Click("GameOverReliveButton"));
+        Assert.Equal(diamonds.Count, GridCubes(board));
+        Assert.Equal(string.Format(format, rows.Count, 3, score), Text("Canvas/ScoreInfoText"));
+    }
+
+    static List<Vector2Int> Diamonds(CubeClearBoardScp board)
+    {
+        List<Vector2Int> diamonds = new List<Vector2Int>();
+        foreach (Transform t in board.transform)
+        {
+            string[] parts = t.name.Split('_');
+            if (parts[0] == "Cube" && t.GetComponent<CubeClearPieceScp>().diamond) diamonds.Add(new Vector2Int(int.Parse(parts[1]), int.Parse(parts[2])));
+        }
+        return diamonds;
+    }
+
     [Fact]
     public void ChartPeriodsPickTheRecordsBetweenTheirEdges()
     {

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Text;
 using UnityEngine;
@@ -11,8 +12,10 @@ namespace CubeClear
     /// The game, on "CubeClear/Board": a grid of cubes and three blueprints under it. A blueprint
     /// dragged onto the grid is placed where all its cubes fit, its first cube on the cell under
     /// the finger; full lines clear and score; when all three are placed three new ones come; when
-    /// none fits the game is over. Screen points are pixels from the bottom-left; the world lies in
-    /// the x-z plane at 100 pixels a unit (SpaceMap), y is the depth.
+    /// none fits the game is over. In CUBECLEAR_XIAOMIEFANGKUAI the game goes in levels: each
+    /// starts on an empty grid with diamond cubes and is passed when they are all cleared, or,
+    /// when none fits, with the level's pass score reached. Screen points are pixels from the
+    /// bottom-left; the world lies in the x-z plane at 100 pixels a unit (SpaceMap), y is the depth.
     /// </summary>
     public class CubeClearBoardScp : MonoBehaviour
     {
@@ -30,6 +33,12 @@ namespace CubeClear
         /// Shape ids from this one on are for the hexagon grid (BluePrintScp.shapeCells).
         /// </summary>
         private const int hexagonShapeFirst = 15;
+
+        /// <summary>
+        /// CUBECLEAR_XIAOMIEFANGKUAI: level n starts with n + 2 diamonds, and its pass score is
+        /// 1 + 2 + ... + n times this, as the score goes on from level to level.
+        /// </summary>
+        private const int passScoreUnit = 1000;
 
         public ToolsButtonScp.ToolsType toolsType;
 
@@ -51,10 +60,12 @@ namespace CubeClear
         private class Step
         {
             public int[,] colors;
+            public bool[,] diamonds;
             public int[] shapeIds;
             public int score;
             public int lineCnt;
             public int cubeCnt;
+            public int diamondCnt;
         }
 
         private home.GameStarterScp.GAMEMODE gameMode;
@@ -71,6 +82,12 @@ namespace CubeClear
         private int scoreUnit;
         private int lineCnt;
         private int cubeCnt;
+        private int diamondCnt;
+        private int level = 1;
+        /// <summary>
+        /// The grid, blueprints and score at the start of the level, for Relive.
+        /// </summary>
+        private Step levelStart;
         private int giftShapeId = -1;
         private bool gameOver;
         /// <summary>
@@ -122,6 +139,11 @@ namespace CubeClear
             gameId = System.Guid.NewGuid().ToString("N");
 
             Debug.Log(string.Format("Block puzzle {0}: drag each blueprint onto the grid; full {1} clear.", gameMode, hexagon ? "rows and diagonals" : "rows and columns"));
+            if (gameMode == home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI)
+            {
+                NewLevel();
+                return;
+            }
             NewRound();
             ShowScore();
             LogBoard();
@@ -289,7 +311,7 @@ namespace CubeClear
             return false;
         }
 
-        private CubeClearPieceScp NewCube(Transform parent, string name, CubeClearPieceScp.PieceColor color, Vector3 position)
+        private CubeClearPieceScp NewCube(Transform parent, string name, CubeClearPieceScp.PieceColor color, Vector3 position, bool diamond = false)
         {
             GameObject go = new GameObject(name);
             go.AddComponent<MeshRenderer>();
@@ -297,13 +319,14 @@ namespace CubeClear
             go.transform.position = position;
             CubeClearPieceScp cube = go.AddComponent<CubeClearPieceScp>();
             cube.pieceShape = pieceShape;
+            cube.diamond = diamond;
             cube.SetColor(color);
             return cube;
         }
 
-        private void SetCube(int c, int r, CubeClearPieceScp.PieceColor color)
+        private void SetCube(int c, int r, CubeClearPieceScp.PieceColor color, bool diamond = false)
         {
-            cubes[c, r] = NewCube(transform, string.Format("Cube_{0}_{1}", c, r), color, World(CellScreen(c, r), 0));
+            cubes[c, r] = NewCube(transform, string.Format("Cube_{0}_{1}", c, r), color, World(CellScreen(c, r), 0), diamond);
         }
 
         private void RemoveCube(int c, int r)
@@ -395,7 +418,7 @@ namespace CubeClear
 
         /// <summary>
         /// Clears every full line at once; the points are the cubes cleared times the lines, so
-        /// more lines at once score more.
+        /// more lines at once score more, and ten times the square of the diamonds cleared.
         /// </summary>
         private void ClearLines()
         {
@@ -409,15 +432,19 @@ namespace CubeClear
             {
                 cleared.UnionWith(line);
             }
+            int diamondCleared = 0;
             foreach (Vector2Int cell in cleared)
             {
+                diamondCleared += cubes[cell.x, cell.y].diamond ? 1 : 0;
                 RemoveCube(cell.x, cell.y);
             }
-            int gained = cleared.Count * full.Count * scoreUnit;
+            int gained = (cleared.Count * full.Count + 10 * diamondCleared * diamondCleared) * scoreUnit;
             score += gained;
             lineCnt += full.Count;
             cubeCnt += cleared.Count;
-            Debug.Log(string.Format("{0} full line(s) cleared, {1} cubes: {2} points, score {3}.", full.Count, cleared.Count, gained, score));
+            diamondCnt += diamondCleared;
+            Debug.Log(string.Format("{0} full line(s) cleared, {1} cubes{2}: {3} points, score {4}.", full.Count, cleared.Count,
+                diamondCleared > 0 ? string.Format(", {0} diamond(s)", diamondCleared) : "", gained, score));
             if (full.Count >= 2)
             {
                 Panel("PraiseImg").GetComponent<PraiseImgScp>().Show((PraiseImgScp.PraiseType)Mathf.Min(full.Count - 2, 3));
@@ -428,15 +455,112 @@ namespace CubeClear
         {
             ShowScore();
             LogBoard();
-            if (!AnyFits())
+            if (gameMode == home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI && DiamondLeft() == 0)
+            {
+                // The level is passed: its picture for a while, then the panel.
+                gameOver = true;
+                StartCoroutine(ShowWhile(Panel("PassLevelImg"), 1f, GameOver));
+            }
+            else if (!AnyFits())
             {
                 GameOver();
             }
         }
 
+        private int PassScore(int n)
+        {
+            return passScoreUnit * n * (n + 1) / 2;
+        }
+
+        private int DiamondLeft()
+        {
+            int left = 0;
+            foreach (CubeClearPieceScp cube in cubes)
+            {
+                left += cube != null && cube.diamond ? 1 : 0;
+            }
+            return left;
+        }
+
+        private IEnumerator ShowWhile(GameObject panel, float seconds, System.Action then)
+        {
+            panel.SetActive(true);
+            LanguageBase.SetLanguage_Image(panel.transform);
+            yield return new WaitForSeconds(seconds);
+            panel.SetActive(false);
+            then();
+        }
+
         /// <summary>
-        /// The mode's score line: lines (cubes in CUBECLEAR_BAOSHI) cleared and the score. This
-        /// board has no diamonds, so CUBECLEAR_XIAOMIEFANGKUAI's diamond count stays 0.
+        /// CUBECLEAR_XIAOMIEFANGKUAI: a level on an empty grid with its diamonds on random cells,
+        /// and three new blueprints.
+        /// </summary>
+        private void NewLevel()
+        {
+            List<Vector2Int> empty = new List<Vector2Int>();
+            for (int c = 0; c < size; c++)
+            {
+                for (int r = 0; r < size; r++)
+                {
+                    if (cubes[c, r] != null)
+                    {
+                        RemoveCube(c, r);
+                    }
+                    empty.Add(new Vector2Int(c, r));
+                }
+            }
+            foreach (Vector2Int cell in Tools.RandomSelect(empty, level + 2))
+            {
+                SetCube(cell.x, cell.y, (CubeClearPieceScp.PieceColor)Random.Range(0, System.Enum.GetValues(typeof(CubeClearPieceScp.PieceColor)).Length), true);
+            }
+            NewRound();
+            levelStart = NewStep();
+            ShowLevel();
+        }
+
+        /// <summary>
+        /// The level and its pass score on the canvas and, for a while, on the round board; the
+        /// game goes on from here.
+        /// </summary>
+        private void ShowLevel()
+        {
+            gameOver = false;
+            steps.Clear();
+            Panel("GameOverImg").SetActive(false);
+            foreach (Transform trans in new Transform[] { canvas.Find("ScoreLevel"), canvas.Find("ScorePass"), canvas.Find("RoundBoard/ScoreLevel") })
+            {
+                trans.gameObject.SetActive(true);
+                LanguageBase.SetLanguage_Image(trans);
+                trans.Find("Text").GetComponent<UnityEngine.UI.Text>().text = (trans.name == "ScorePass" ? PassScore(level) : level).ToString();
+            }
+            LanguageBase.SetLanguage_Text(canvas.Find("RoundBoard/Info"));
+            StartCoroutine(ShowWhile(Panel("RoundBoard"), 2f, () => { }));
+            Debug.Log(string.Format("Level {0}: clear the {1} diamonds (*). Pass score {2}.", level, DiamondLeft(), PassScore(level)));
+            ShowScore();
+            LogBoard();
+        }
+
+        /// <summary>
+        /// The game-over panel's next button: the next level, the score kept.
+        /// </summary>
+        public void NextLevel()
+        {
+            level++;
+            NewLevel();
+        }
+
+        /// <summary>
+        /// The game-over panel's relive button: this level again from its start.
+        /// </summary>
+        public void Relive()
+        {
+            BackBoard(levelStart);
+            ShowLevel();
+        }
+
+        /// <summary>
+        /// The mode's score line: lines (cubes in CUBECLEAR_BAOSHI) cleared and the score, and
+        /// in CUBECLEAR_XIAOMIEFANGKUAI the diamonds cleared.
         /// </summary>
         private void ShowScore()
         {
@@ -447,14 +571,14 @@ namespace CubeClear
             }
             else if (gameMode == home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI)
             {
-                args = new object[] { lineCnt, 0, score };
+                args = new object[] { lineCnt, diamondCnt, score };
             }
             LanguageBase.SetLanguage_Text(canvas.Find("ScoreInfoText"), null, args);
         }
 
         /// <summary>
-        /// The grid in words, top row first ('.' empty, else the colour's initial; hexagon rows
-        /// indented as drawn), and the waiting blueprints.
+        /// The grid in words, top row first ('.' empty, '*' a diamond, else the colour's initial;
+        /// hexagon rows indented as drawn), and the waiting blueprints.
         /// </summary>
         private void LogBoard()
         {
@@ -466,7 +590,7 @@ namespace CubeClear
                 {
                     if (valid[c, r])
                     {
-                        sb.Append(cubes[c, r] == null ? '.' : cubes[c, r].pieceColor.ToString()[0]).Append(' ');
+                        sb.Append(cubes[c, r] == null ? '.' : cubes[c, r].diamond ? '*' : cubes[c, r].pieceColor.ToString()[0]).Append(' ');
                     }
                 }
                 sb.Append('\n');
@@ -488,6 +612,10 @@ namespace CubeClear
             Debug.Log(sb.ToString());
         }
 
+        /// <summary>
+        /// The panel when no blueprint fits, or when a CUBECLEAR_XIAOMIEFANGKUAI level is passed;
+        /// the game's score so far goes into the records.
+        /// </summary>
         private void GameOver()
         {
             gameOver = true;
@@ -511,8 +639,22 @@ namespace CubeClear
             }
             SaveRecord("score_recent", scoreRecent);
             SaveRecord("score_history", scoreHistory);
-            Debug.Log(string.Format("Game over: no blueprint fits anywhere. Final score {0}.", score));
-            Panel("GameOverImg").GetComponent<GameOverImgScp>().Show(GameOverImgScp.STATUS.GAMEOVER_NOPUT);
+            GameOverImgScp.STATUS status = GameOverImgScp.STATUS.GAMEOVER_NOPUT;
+            string format = "Game over: no blueprint fits anywhere. Final score {0}.";
+            if (gameMode == home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI && DiamondLeft() == 0)
+            {
+                status = GameOverImgScp.STATUS.NEXTLEVEL;
+                format = "Level {1} passed: no diamond left. Score {0}; the next level's pass score is {3}.";
+            }
+            else if (gameMode == home.GameStarterScp.GAMEMODE.CUBECLEAR_XIAOMIEFANGKUAI)
+            {
+                bool pass = score >= PassScore(level);
+                status = pass ? GameOverImgScp.STATUS.NEXTLEVEL_NOPUT : GameOverImgScp.STATUS.GAMEOVER_NOSCORE;
+                format = pass ? "No blueprint fits anywhere, but the score {0} reaches level {1}'s pass score {2}: level passed; the next level's pass score is {3}."
+                    : "No blueprint fits anywhere and the score {0} is below level {1}'s pass score {2}. Game over.";
+            }
+            Debug.Log(string.Format(format, score, level, PassScore(level), PassScore(level + 1)));
+            Panel("GameOverImg").GetComponent<GameOverImgScp>().Show(status, PassScore(level + 1));
         }
 
         /// <summary>
@@ -541,19 +683,25 @@ namespace CubeClear
 
         private void SaveStep()
         {
-            Step step = new Step { colors = new int[size, size], shapeIds = new int[bluePrints.Length], score = score, lineCnt = lineCnt, cubeCnt = cubeCnt };
+            steps.Push(NewStep());
+        }
+
+        private Step NewStep()
+        {
+            Step step = new Step { colors = new int[size, size], diamonds = new bool[size, size], shapeIds = new int[bluePrints.Length], score = score, lineCnt = lineCnt, cubeCnt = cubeCnt, diamondCnt = diamondCnt };
             for (int c = 0; c < size; c++)
             {
                 for (int r = 0; r < size; r++)
                 {
                     step.colors[c, r] = cubes[c, r] == null ? -1 : (int)cubes[c, r].pieceColor;
+                    step.diamonds[c, r] = cubes[c, r] != null && cubes[c, r].diamond;
                 }
             }
             for (int i = 0; i < bluePrints.Length; i++)
             {
                 step.shapeIds[i] = bluePrints[i] == null ? -1 : bluePrints[i].shapeId;
             }
-            steps.Push(step);
+            return step;
         }
 
         /// <summary>
@@ -566,7 +714,12 @@ namespace CubeClear
                 Debug.Log("Undo: nothing to step back.");
                 return;
             }
-            Step step = steps.Pop();
+            BackBoard(steps.Pop());
+            Debug.Log(string.Format("Undo: one step back, score {0}.", score));
+        }
+
+        private void BackBoard(Step step)
+        {
             for (int c = 0; c < size; c++)
             {
                 for (int r = 0; r < size; r++)
@@ -577,7 +730,7 @@ namespace CubeClear
                     }
                     if (step.colors[c, r] >= 0)
                     {
-                        SetCube(c, r, (CubeClearPieceScp.PieceColor)step.colors[c, r]);
+                        SetCube(c, r, (CubeClearPieceScp.PieceColor)step.colors[c, r], step.diamonds[c, r]);
                     }
                 }
             }
@@ -596,7 +749,7 @@ namespace CubeClear
             score = step.score;
             lineCnt = step.lineCnt;
             cubeCnt = step.cubeCnt;
-            Debug.Log(string.Format("Undo: one step back, score {0}.", score));
+            diamondCnt = step.diamondCnt;
         }
 
         /// <summary>

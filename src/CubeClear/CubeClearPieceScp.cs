@@ -36,6 +36,11 @@ namespace CubeClear
         public PieceShape pieceShape;
         public PieceColor pieceColor;
 
+        /// <summary>
+        /// A diamond cube of CUBECLEAR_XIAOMIEFANGKUAI; its picture has "_diamond" after the path.
+        /// </summary>
+        public bool diamond;
+
         private static Dictionary<PieceShape, Dictionary<PieceColor, string>> CreateTexturePathDict()
         {
             Dictionary<PieceShape, Dictionary<PieceColor, string>> dict = new Dictionary<PieceShape, Dictionary<PieceColor, string>>();
@@ -56,7 +61,7 @@ namespace CubeClear
         public void SetColor(PieceColor color)
         {
             pieceColor = color;
-            GetComponent<MeshRenderer>().material.mainTexture = Resources.Load<Texture>(pieceTexturePathDict[pieceShape][color]);
+            GetComponent<MeshRenderer>().material.mainTexture = Resources.Load<Texture>(pieceTexturePathDict[pieceShape][color] + (diamond ? "_diamond" : ""));
         }
     }
 }

@@ -30,6 +30,14 @@ namespace Scenes
             bool s43 = PlayerPrefs.GetString("screen_scale") == home.AppEntryScp.ScreenScale.S_4_3.ToString();
             Transform canvas = HomeScenes.UI(s43 ? "Canvas2" : "Canvas", null);
             HomeScenes.Text("ScoreInfoText", canvas);
+            // CUBECLEAR_XIAOMIEFANGKUAI's level and pass score, its level board and the level
+            // passed picture; the board shows them.
+            HomeScenes.Text("Text", Image("ScoreLevel", canvas));
+            HomeScenes.Text("Text", Image("ScorePass", canvas));
+            Transform roundBoard = Panel("RoundBoard", canvas);
+            HomeScenes.Text("Info", roundBoard);
+            HomeScenes.Text("Text", Image("ScoreLevel", roundBoard));
+            Image("PassLevelImg", canvas);
 
             string[] toolsNames = { "ToolsLuckyButton", "ToolsColourButton", "ToolsRefreshButton", "ToolsHammerButton", "ToolsAddButton", "ToolsUndoButton" };
             for (int i = 0; i < toolsNames.Length; i++)
@@ -78,7 +86,11 @@ namespace Scenes
             HomeScenes.Text("Title", gameOverImg);
             HomeScenes.Text("Text", HomeScenes.UI("GameOverBeforeInfoImg", gameOverImg));
             Chart(HomeScenes.UI("GameOverStatisticImg", HomeScenes.UI("GameOverStatisticModImg", gameOverImg)));
-            Button("GameOverSureButton", HomeScenes.UI("ButtonLayout", gameOverImg)).onClick.AddListener(gameOver.NewGame);
+            HomeScenes.Text("Text", HomeScenes.Text("ScoreNextLevel", HomeScenes.UI("GameOverCurrentInfoImg", gameOverImg)).transform);
+            Transform buttonLayout = HomeScenes.UI("ButtonLayout", gameOverImg);
+            Button("GameOverSureButton", buttonLayout).onClick.AddListener(gameOver.NewGame);
+            Button("GameOverNextButton", buttonLayout).onClick.AddListener(board.NextLevel);
+            Button("GameOverReliveButton", buttonLayout).onClick.AddListener(board.Relive);
 
             // Left active, so its Start runs now and hides it until a tool shows it.
             Transform clue = HomeScenes.UI("ToolsOverClueImg", canvas);
@@ -104,6 +116,13 @@ namespace Scenes
             Transform panel = HomeScenes.UI(name, parent);
             panel.gameObject.SetActive(false);
             return panel;
+        }
+
+        static Transform Image(string name, Transform parent)
+        {
+            Transform image = Panel(name, parent);
+            image.gameObject.AddComponent<Image>();
+            return image;
         }
 
         static Button Button(string name, Transform parent)
