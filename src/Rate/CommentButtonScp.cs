@@ -10,9 +10,6 @@ namespace Rate
     {
         public void Click()
         {
-            // The comment is recorded twice on each click.
-            StatisticScp.RecordComment();
-
             CanvasRateScp rateCanvas = transform.parent.parent.GetComponent<CanvasRateScp>() as CanvasRateScp;
             rateCanvas.ShowComment();
 
