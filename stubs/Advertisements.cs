@@ -16,8 +16,6 @@ namespace UnityEngine.Advertisements
         private static readonly Dictionary<string, ShowResult> ready = new Dictionary<string, ShowResult>();
         public static bool isInitialized { get; private set; }
         public static string gameId { get; private set; }
-        /// <summary>Stand-in only: each placement shown, in order.</summary>
-        public static readonly List<string> shown = new List<string>();
 
         public static void Initialize(string gameId, bool testMode = false)
         {
@@ -35,7 +33,6 @@ namespace UnityEngine.Advertisements
             {
                 result = ready[placementId];
                 ready.Remove(placementId);
-                shown.Add(placementId);
             }
             Debug.Log("Advertisement.Show: " + placementId + " -> " + result);
             if (options != null && options.resultCallback != null) options.resultCallback(result);
@@ -50,7 +47,6 @@ namespace UnityEngine.Advertisements
         internal static void ResetForTest()
         {
             ready.Clear();
-            shown.Clear();
             isInitialized = false;
         }
     }

@@ -59,18 +59,6 @@ namespace UnityEngine
             else if (obj is Component c) c.gameObject.RemoveComponent(c);
             else obj.destroyed = true;
         }
-
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (GameObject go in Engine.SceneObjects())
-            {
-                if (!go.activeInHierarchy) continue;
-                if (go is T t) return t;
-                T c = go.GetComponent<T>();
-                if (c != null) return c;
-            }
-            return null;
-        }
     }
 
     public sealed class GameObject : Object
@@ -82,7 +70,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("New Game Object") { }
         public GameObject(string name) : this(name, new Type[0]) { }
         public GameObject(string name, params Type[] components)
         {
@@ -188,16 +175,6 @@ namespace UnityEngine
             foreach (Component c in components) if (c is T t) list.Add(t);
             return list.ToArray();
         }
-        public T GetComponentInChildren<T>(bool includeInactive = false)
-        {
-            foreach (GameObject go in transform.SubtreeObjects())
-            {
-                if (!includeInactive && !go.activeInHierarchy) continue;
-                T t = go.GetComponent<T>();
-                if (t != null) return t;
-            }
-            return default(T);
-        }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
             List<T> list = new List<T>();
@@ -256,7 +233,6 @@ namespace UnityEngine
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public Component GetComponent(Type type) { return go.GetComponent(type); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive = false) { return go.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>(bool includeInactive = false) { return go.GetComponentsInChildren<T>(includeInactive); }
     }
 
@@ -276,7 +252,6 @@ namespace UnityEngine
                 }
             }
         }
-        public bool isActiveAndEnabled { get { return isEnabled && go != null && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -351,18 +326,11 @@ namespace UnityEngine
             return co;
         }
 
-        public void StopCoroutine(Coroutine routine)
-        {
-            if (routine != null) { routine.done = true; coroutines.Remove(routine); }
-        }
-
         public void StopAllCoroutines()
         {
             foreach (Coroutine co in coroutines) co.done = true;
             coroutines.Clear();
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 
     /// <summary>

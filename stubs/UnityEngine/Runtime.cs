@@ -54,8 +54,6 @@ namespace UnityEngine
             }
         }
         public static void Log(object message) { Write("", message, LogType.Log); }
-        public static void Log(object message, Object context) { Log(message); }
-        public static void LogFormat(string format, params object[] args) { Log(string.Format(format, args)); }
         public static void LogWarning(object message) { Write("Warning: ", message, LogType.Warning); }
         public static void LogError(object message) { Write("Error: ", message, LogType.Error); }
         public static void LogException(Exception exception) { Write("Exception: ", exception, LogType.Exception); }
@@ -71,10 +69,8 @@ namespace UnityEngine
     public static class Time
     {
         public static float deltaTime { get { return 0.02f; } }
-        public static float fixedDeltaTime { get { return 0.02f; } }
         public static float time { get; internal set; }
         public static int frameCount { get; internal set; }
-        public static float realtimeSinceStartup { get { return (float)(DateTime.Now - System.Diagnostics.Process.GetCurrentProcess().StartTime).TotalSeconds; } }
     }
 
     /// <summary>The mouse (or one finger) in screen pixels, origin bottom-left, set by the host.</summary>
@@ -83,7 +79,6 @@ namespace UnityEngine
         private static bool held, down, up;
         public static Vector3 mousePosition { get; private set; }
         public static bool GetMouseButtonDown(int button) { return button == 0 && down; }
-        public static bool GetMouseButton(int button) { return button == 0 && held; }
         public static bool GetMouseButtonUp(int button) { return button == 0 && up; }
 
         internal static void SetMouse(Vector3 position, bool pressed)
@@ -151,20 +146,10 @@ namespace UnityEngine
 
         public static void SetString(string key, string value) { Set(key, "s:" + value); }
         public static void SetInt(string key, int value) { Set(key, "i:" + value); }
-        public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString(System.Globalization.CultureInfo.InvariantCulture)); }
         public static string GetString(string key) { return GetString(key, ""); }
         public static string GetString(string key, string defaultValue) { return Get(key, 's') ?? defaultValue; }
         public static int GetInt(string key) { return GetInt(key, 0); }
         public static int GetInt(string key, int defaultValue) { string v = Get(key, 'i'); return v == null ? defaultValue : int.Parse(v); }
-        public static float GetFloat(string key) { return GetFloat(key, 0f); }
-        public static float GetFloat(string key, float defaultValue)
-        {
-            string v = Get(key, 'f');
-            return v == null ? defaultValue : float.Parse(v, System.Globalization.CultureInfo.InvariantCulture);
-        }
-        public static bool HasKey(string key) { lock (prefsLock) return Values().ContainsKey(key); }
-        public static void DeleteKey(string key) { lock (prefsLock) { Values().Remove(key); Save(); } }
-        public static void DeleteAll() { lock (prefsLock) { Values().Clear(); Save(); } }
         public static void Save()
         {
             lock (prefsLock)
@@ -205,7 +190,6 @@ namespace UnityEngine
     public class Texture2D : Texture
     {
         public Texture2D() { }
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
     }
     public sealed class Sprite : Object
     {
@@ -213,7 +197,6 @@ namespace UnityEngine
     }
     public sealed class AudioClip : Object
     {
-        public float length { get { return 0.2f; } }
     }
 
     public class Material : Object
@@ -237,13 +220,11 @@ namespace UnityEngine
         public int GetInt(string name) { int v; return ints.TryGetValue(name, out v) ? v : 0; }
         public void EnableKeyword(string keyword) { keywords.Add(keyword); }
         public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
-        public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 
     public class Renderer : Component
     {
         private Material instance;
-        public bool enabled { get; set; } = true;
         /// <summary>This renderer's own material, made on first use.</summary>
         public Material material
         {
@@ -255,13 +236,7 @@ namespace UnityEngine
 
     public class AudioSource : Behaviour
     {
-        public AudioClip clip { get; set; }
         public bool mute { get; set; }
-        public float volume { get; set; } = 1;
-        public bool loop { get; set; }
-        public bool isPlaying { get; private set; }
-        public void Play() { isPlaying = clip != null; }
-        public void Stop() { isPlaying = false; }
         public void PlayOneShot(AudioClip oneShot) { }
     }
 }

@@ -13,7 +13,6 @@ namespace UnityEngine.Events
     public abstract class UnityEventBase
     {
         protected readonly List<Delegate> listeners = new List<Delegate>();
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         /// <summary>A copy whose listeners on objects inside an instantiated hierarchy point at the copies.</summary>
         internal UnityEventBase CloneRemapped(Dictionary<Object, Object> map)
@@ -34,14 +33,12 @@ namespace UnityEngine.Events
     public class UnityEvent : UnityEventBase
     {
         public void AddListener(UnityAction call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction call) { listeners.Remove(call); }
         public void Invoke() { foreach (UnityAction a in listeners.ToArray()) a(); }
     }
 
     public class UnityEvent<T0> : UnityEventBase
     {
         public void AddListener(UnityAction<T0> call) { listeners.Add(call); }
-        public void RemoveListener(UnityAction<T0> call) { listeners.Remove(call); }
         public void Invoke(T0 arg0) { foreach (UnityAction<T0> a in listeners.ToArray()) a(arg0); }
     }
 }
@@ -56,7 +53,6 @@ namespace UnityEngine.UI
     public abstract class Graphic : EventSystems.UIBehaviour
     {
         public virtual Color color { get; set; } = Color.white;
-        public bool raycastTarget { get; set; } = true;
         public RectTransform rectTransform { get { return transform as RectTransform; } }
         public virtual void SetNativeSize() { }
     }
@@ -84,8 +80,6 @@ namespace UnityEngine.UI
     public class Text : MaskableGraphic
     {
         public virtual string text { get; set; } = "";
-        public int fontSize { get; set; } = 14;
-        public bool supportRichText { get; set; } = true;
     }
 
     public class Selectable : EventSystems.UIBehaviour
@@ -200,10 +194,7 @@ namespace UnityEngine.Video
     public class VideoPlayer : Behaviour
     {
         public string url { get; set; }
-        public bool isLooping { get; set; }
         public bool isPlaying { get; private set; }
         public void Play() { isPlaying = true; Debug.Log("VideoPlayer.Play: " + url); }
-        public void Stop() { isPlaying = false; }
-        public void Pause() { isPlaying = false; }
     }
 }
