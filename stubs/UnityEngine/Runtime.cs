@@ -237,6 +237,6 @@ namespace UnityEngine
     public class AudioSource : Behaviour
     {
         public bool mute { get; set; }
-        public void PlayOneShot(AudioClip oneShot) { }
+        public void PlayOneShot(AudioClip oneShot) { if (!mute) Debug.Log("AudioSource.PlayOneShot: " + oneShot.name); }
     }
 }
