@@ -40,6 +40,8 @@ public static class Program
 
         EnginePlayer.Start(Scenes.SceneList.scenes, homeScene);
         EnginePlayer.Frame();
+        bool sceneLoaded = false;
+        Application.logMessageReceived += (message, stack, type) => { if (message.StartsWith("SceneManager.LoadScene: ")) sceneLoaded = true; };
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -48,6 +50,8 @@ public static class Program
             try
             {
                 if (!Run(w)) break;
+                // A scene loaded at the end of the command's last frame starts in the next frame.
+                if (sceneLoaded) { sceneLoaded = false; EnginePlayer.Frame(); }
             }
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
             {
