@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using AIScp;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -118,6 +119,16 @@ public class ArmyChessTests
         Assert.True(EnginePlayer.Click("Undo"));
         Assert.Equal(ChessBoardScp.undoCntInit, board.undoCntPlayer);
         Assert.Equal(ChessBoardScp.undoCntInit.ToString(), GameObject.Find("UndoCountText").GetComponent<Text>().text);
+        // With a rewarded ad ready: a skipped ad gives no undos back, a finished one does.
+        board.undoCntPlayer = 0;
+        Advertisement.SetReadyForTest(Ads.AdsScp.rewardedVideoPlacementId, ShowResult.Skipped);
+        Assert.True(EnginePlayer.Click("Undo"));
+        Assert.True(Logged("Advertisement.Show: rewardedVideo -> Skipped"));
+        Assert.Equal(0, board.undoCntPlayer);
+        Advertisement.SetReadyForTest(Ads.AdsScp.rewardedVideoPlacementId, ShowResult.Finished);
+        Assert.True(EnginePlayer.Click("Undo"));
+        Assert.True(Logged("Advertisement.Show: rewardedVideo -> Finished"));
+        Assert.Equal(ChessBoardScp.undoCntInit, board.undoCntPlayer);
     }
 
     [Fact]
