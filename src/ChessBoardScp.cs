@@ -443,6 +443,8 @@ public class ChessBoardScp : MonoBehaviour
         player = new Player(transform, campPlayer);
         playerAI = new Player(transform, campAI);
         campTurn = campPlayer;
+        //打开的变身转盘随之关闭, 新棋局没有要变身的棋子
+        if (bianshenWaiting) { bianshenWaiting = false; wheelImageScp.ClearWheel(); bianshenImage.SetActive(false); }
         aiThread = null;
         gameOver = false;
     }

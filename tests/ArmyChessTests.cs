@@ -175,6 +175,13 @@ public class ArmyChessTests
         EnginePlayer.Wait(1.5f);
         Assert.Null(GameObject.Find("BianshenImage"));
         WaitPlayerTurn(1);
+        // Loading a board ends an open wheel.
+        string text = "0_0_RED_SILING_BACK;10_1_BLUE_JUNQI_FRONT;11_1_RED_JUNQI_FRONT|RED|BLUE|3|3|0|0|3";
+        LoadText(text);
+        Tap(0, 0);
+        Assert.NotNull(GameObject.Find("BianshenImage"));
+        LoadText(text);
+        Assert.Null(GameObject.Find("BianshenImage"));
     }
 
     [Fact]
