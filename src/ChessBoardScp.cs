@@ -67,6 +67,7 @@ public class ChessBoardScp : MonoBehaviour
     int threadNum = 1;
     Thread aiThread;
     PieceAction[] aiResult;
+    int aiThreadNum;
     Transform pieceOutlined;
 
     //变身转盘
@@ -146,6 +147,8 @@ public class ChessBoardScp : MonoBehaviour
             {
                 PieceAction pieceAction = aiResult[0];
                 aiThread = null;
+                //各线程搜索的动作总数和使用数
+                for (int i = 0; i < aiThreadNum; i++) Debug.Log($"AI thread {i}: {playerAI.AIEffect(i).T1} action(s) searched, {playerAI.AIEffect(i).T2} used");
                 PlayAI(pieceAction);
             }
         }
@@ -177,7 +180,7 @@ public class ChessBoardScp : MonoBehaviour
             vChessBoard.RecordPieceAction(pieceAction);
         }
         Player ai = playerAI;
-        int num = threadNum;
+        int num = aiThreadNum = threadNum;
         PieceAction[] result = new PieceAction[1];
         aiResult = result;
         aiThread = new Thread(() => { result[0] = ai.AIRun(vChessBoard, num); });
