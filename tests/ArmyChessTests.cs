@@ -2,6 +2,7 @@ using System.Collections.Generic;
 using System.IO;
 using AIScp;
 using UnityEngine;
+using UnityEngine.Advertisements;
 using UnityEngine.UI;
 using Xunit;
 
@@ -118,6 +119,16 @@ public class ArmyChessTests
         Assert.True(EnginePlayer.Click("Undo"));
         Assert.Equal(ChessBoardScp.undoCntInit, board.undoCntPlayer);
         Assert.Equal(ChessBoardScp.undoCntInit.ToString(), GameObject.Find("UndoCountText").GetComponent<Text>().text);
+        // With a rewarded ad ready: a skipped ad gives no undos back, a finished one does.
+        board.undoCntPlayer = 0;
+        Advertisement.SetReadyForTest(Ads.AdsScp.rewardedVideoPlacementId, ShowResult.Skipped);
+        Assert.True(EnginePlayer.Click("Undo"));
+        Assert.True(Logged("Advertisement.Show: rewardedVideo -> Skipped"));
+        Assert.Equal(0, board.undoCntPlayer);
+        Advertisement.SetReadyForTest(Ads.AdsScp.rewardedVideoPlacementId, ShowResult.Finished);
+        Assert.True(EnginePlayer.Click("Undo"));
+        Assert.True(Logged("Advertisement.Show: rewardedVideo -> Finished"));
+        Assert.Equal(ChessBoardScp.undoCntInit, board.undoCntPlayer);
     }
 
     [Fact]
@@ -164,6 +175,13 @@ public class ArmyChessTests
         EnginePlayer.Wait(1.5f);
         Assert.Null(GameObject.Find("BianshenImage"));
         WaitPlayerTurn(1);
+        // Loading a board ends an open wheel.
+        string text = "0_0_RED_SILING_BACK;10_1_BLUE_JUNQI_FRONT;11_1_RED_JUNQI_FRONT|RED|BLUE|3|3|0|0|3";
+        LoadText(text);
+        Tap(0, 0);
+        Assert.NotNull(GameObject.Find("BianshenImage"));
+        LoadText(text);
+        Assert.Null(GameObject.Find("BianshenImage"));
     }
 
     [Fact]
