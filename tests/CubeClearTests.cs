@@ -246,7 +246,7 @@ public class CubeClearTests
             score += (10 - inRow) * 10 + (10 + 10 * inRow * inRow) * 10;
             for (int c = 0; c < 10; c++)
             {
-                if (board.transform.Find(string.Format("Cube_{0}_{1}", c, r)) == null) Place(board, 0, 0, c, r);
+                if (!diamonds.Contains(new Vector2Int(c, r))) Place(board, 0, 0, c, r);
             }
         }
         Assert.Equal(0, GridCubes(board));
