@@ -329,6 +329,11 @@ namespace CubeClear
             cubes[c, r] = NewCube(transform, string.Format("Cube_{0}_{1}", c, r), color, World(CellScreen(c, r), 0), diamond);
         }
 
+        private static CubeClearPieceScp.PieceColor RandomColor()
+        {
+            return (CubeClearPieceScp.PieceColor)Random.Range(0, System.Enum.GetValues(typeof(CubeClearPieceScp.PieceColor)).Length);
+        }
+
         private void RemoveCube(int c, int r)
         {
             Destroy(cubes[c, r].gameObject);
@@ -511,7 +516,7 @@ namespace CubeClear
             }
             foreach (Vector2Int cell in Tools.RandomSelect(empty, level + 2))
             {
-                SetCube(cell.x, cell.y, (CubeClearPieceScp.PieceColor)Random.Range(0, System.Enum.GetValues(typeof(CubeClearPieceScp.PieceColor)).Length), true);
+                SetCube(cell.x, cell.y, RandomColor(), true);
             }
             NewRound();
             levelStart = NewStep();
@@ -873,7 +878,7 @@ namespace CubeClear
                     break;
                 case ToolsButtonScp.ToolsType.TOOLS_ADD:
                     SaveStep();
-                    SetCube(cell.x, cell.y, (CubeClearPieceScp.PieceColor)Random.Range(0, System.Enum.GetValues(typeof(CubeClearPieceScp.PieceColor)).Length));
+                    SetCube(cell.x, cell.y, RandomColor());
                     Debug.Log(string.Format("Add: a cube at column {0}, row {1}.", cell.x, cell.y));
                     ClearLines();
                     ToolsRestor(true);
