@@ -40,8 +40,6 @@ public static class Program
 
         EnginePlayer.Start(Scenes.SceneList.scenes, homeScene);
         EnginePlayer.Frame();
-        bool sceneLoaded = false;
-        Application.logMessageReceived += (message, stack, type) => { if (message.StartsWith("SceneManager.LoadScene: ")) sceneLoaded = true; };
         string line;
         while ((line = Console.ReadLine()) != null)
         {
@@ -49,9 +47,10 @@ public static class Program
             if (w.Length == 0) continue;
             try
             {
+                int sceneLoads = EnginePlayer.SceneLoads;
                 if (!Run(w)) break;
                 // A scene loaded at the end of the command's last frame starts in the next frame.
-                if (sceneLoaded) { sceneLoaded = false; EnginePlayer.Frame(); }
+                if (EnginePlayer.SceneLoads != sceneLoads) EnginePlayer.Frame();
             }
             catch (Exception e) when (e is FormatException || e is IndexOutOfRangeException)
             {

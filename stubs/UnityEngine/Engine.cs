@@ -15,6 +15,8 @@ namespace UnityEngine
         internal static IDictionary<string, Action> scenes = new Dictionary<string, Action>();
         internal static string activeScene = "";
         internal static string pendingScene;
+        /// <summary>Scenes loaded so far, so the host can tell that a command loaded one.</summary>
+        internal static int sceneLoads;
         internal static bool building;
         internal static int buildingPrefab;
 
@@ -52,6 +54,7 @@ namespace UnityEngine
             }
             foreach (GameObject go in SceneObjects()) if (go.transform.parent == null) go.DestroyNow();
             activeScene = name;
+            sceneLoads++;
             building = true;
             try { build(); }
             finally { building = false; }

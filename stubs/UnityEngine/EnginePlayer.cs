@@ -24,6 +24,7 @@ namespace UnityEngine
         }
 
         public static string ActiveScene { get { return Engine.activeScene; } }
+        public static int SceneLoads { get { return Engine.sceneLoads; } }
 
         public static void Frame() { Engine.Frame(); }
 
