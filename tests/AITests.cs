@@ -88,6 +88,11 @@ public class AITests
         board.BackPice();
         Assert.Equal(Capture, board.ToString());
         Assert.Equal(score, board.EvaluateSituation(PieceScp.CAMP.BLUE));
+
+        // A piece changed into one of the other camp comes back in its own camp.
+        board.ChangePiece(board.pieces[8, 4], new VirtualPiece(PieceScp.CAMP.BLUE, PieceScp.ROLE.SILING, PieceScp.STATUS.FRONT, new Vector2(8, 4)));
+        board.BackPice();
+        Assert.Equal(Capture, board.ToString());
         Assert.False(board.CanBackPiece());
     }
 

@@ -164,6 +164,12 @@ public class ArmyChessTests
         FirstPieceNotFlag(board.campPlayer, out row, out col);
         Tap(row, col);
         Assert.NotNull(GameObject.Find("BianshenImage"));
+        // The wheel's pieces ring the wheel's centre.
+        Transform wheel = GameObject.Find("Wheel").transform;
+        Vector3 sum = Vector3.zero;
+        int n = 0;
+        foreach (Transform piece in wheel) { sum += piece.position; n++; }
+        Assert.True(n > 1 && Mathf.Abs(sum.x / n - wheel.position.x) < 1 && Mathf.Abs(sum.z / n - wheel.position.z) < 1);
         EnginePlayer.Wait(1);
         Assert.True(EnginePlayer.Click("StopButton"));
         EnginePlayer.Wait(1);

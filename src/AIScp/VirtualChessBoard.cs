@@ -838,9 +838,9 @@ namespace AIScp {
                         VirtualPiece pieceNew = this.pieces[row, col];
                         PieceScp.ROLE roleNew = pieceNew.role;
                         PieceScp.ROLE roleOld = pieceAction.role;
-                        // Undo recreates the original role face down, in the new piece's camp, at
+                        // Undo recreates the original role face down, in the original camp, at
                         // the same square, and reverses the total and live counters.
-                        VirtualPiece piece = new VirtualPiece(pieceNew.camp, roleOld, PieceScp.STATUS.BACK, pieceNew.rowCol);
+                        VirtualPiece piece = new VirtualPiece(pieceAction.camp, roleOld, PieceScp.STATUS.BACK, pieceNew.rowCol);
                         PieceScp.CAMP campNew = pieceNew.camp;
                         PieceScp.CAMP campOld = piece.camp;
                         this.pieces[row, col] = piece;

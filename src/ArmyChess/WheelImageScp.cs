@@ -99,13 +99,13 @@ namespace ArmyChess
                     // radians).
                     float du = -360f * i / n;
                     du = du / 360 * 2 * Mathf.PI;
-                    position = new Vector3(a * Mathf.Cos(du), 1, b * Mathf.Sin(du));
+                    position = position_center + new Vector3(a * Mathf.Cos(du), 1, b * Mathf.Sin(du));
                 }
                 else
                 {
                     float du = -360f * i / n;
                     du = du / 360 * 2 * Mathf.PI;
-                    position = new Vector3(a * Mathf.Cos(du), 1, b * Mathf.Sin(du));
+                    position = position_center + new Vector3(a * Mathf.Cos(du), 1, b * Mathf.Sin(du));
                 }
                 Transform piece_Transform = Instantiate(piecePrefab, position, transform.rotation, transform);
                 piece_Transform.GetComponent<PieceInUIScp>().InitParam(camp, role, PieceScp.STATUS.FRONT, false, 1.0f);
