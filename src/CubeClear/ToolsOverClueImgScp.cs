@@ -44,7 +44,7 @@ namespace CubeClear
                 // delta theta = (Mathf.PI/2) * delta t / seconds
                 float delta = (Mathf.PI/2) / (seconds / Time.deltaTime);
                 theta += delta;
-                yield return new WaitForSeconds(Time.deltaTime);
+                yield return null;
             }
             this.gameObject.SetActive(false);
         }

@@ -148,9 +148,9 @@ namespace CubeClear
                     break;
                 case Dimension.HISTORY:
                     from = 0;
-                    // For HISTORY the end is "now", so with the strict < check a record stamped
-                    // this exact second is excluded.
-                    to = ToolsScp.Tools.GetTimeStamp(System.DateTime.Now);
+                    // For HISTORY the end is the second after "now", so with the strict < check a
+                    // record stamped this exact second is included.
+                    to = ToolsScp.Tools.GetTimeStamp(System.DateTime.Now) + 1;
                     break;
                 default:
                     break;

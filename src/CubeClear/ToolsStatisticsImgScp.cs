@@ -115,9 +115,9 @@ namespace CubeClear
                                 // A rank of zero or less counts as no ranking for that period.
                                 if (rank > 0)
                                 {
-                                        // The period name is used as the text key and the rank is
-                                        // passed in as its format argument.
-                                        Language.LanguageBase.SetLanguage_Text(this.title.transform, dim.ToString(), new object[] { rank });
+                                        // The period name is used as the text key; the rank and its
+                                        // English ordinal suffix are passed in as its format arguments.
+                                        Language.LanguageBase.SetLanguage_Text(this.title.transform, dim.ToString(), new object[] { rank, rank % 100 / 10 == 1 || rank % 10 == 0 || rank % 10 > 3 ? "th" : new string[] { "", "st", "nd", "rd" }[rank % 10] });
                                         ToolsStatisticsDimButtonScp dimButton = dimDict[dim];
                                         dimButton.Click();
                                         isShow = true;

@@ -138,11 +138,11 @@ namespace Language
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#00FF00FF> 当月 </color>榜单第<color=#FFFF00FF> {0} </color>");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#00FF00FF> 历史 </color>榜单第<color=#FFFF00FF> {0} </color>");
 
-			// The English "th" suffix is fixed text, so it is appended for every rank value.
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> today </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}th </color>in the<color=#00FF00FF> week </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}th </color>in the<color=#00FF00FF> month </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> history </color>");
+			// {1} receives the English ordinal suffix of the rank (st, nd, rd or th).
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> today </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}{1} </color>in the<color=#00FF00FF> week </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}{1} </color>in the<color=#00FF00FF> month </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> history </color>");
 		
 			// Every status value needs its own line, because there is no fallback from a status
 			// key to a key without status.
@@ -196,10 +196,10 @@ namespace Language
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#00FF00FF> 当月 </color>榜单第<color=#FFFF00FF> {0} </color>");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#00FF00FF> 历史 </color>榜单第<color=#FFFF00FF> {0} </color>");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.NONE), "Not in any list");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> today </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> week </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> month </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> history </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> today </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> week </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> month </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> history </color>");
 		
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas_ToolsGiftButton_Img"), "CubeClear/Menu/daoju08");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas_ToolsGiftButton_Img"), "CubeClear/Menu/En/daoju08");
@@ -302,10 +302,10 @@ namespace Language
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#00FF00FF> 当月 </color>榜单第<color=#FFFF00FF> {0} </color>");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#00FF00FF> 历史 </color>榜单第<color=#FFFF00FF> {0} </color>");
 
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> today </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}th </color>in the<color=#00FF00FF> week </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}th </color>in the<color=#00FF00FF> month </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> history </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> today </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}{1} </color>in the<color=#00FF00FF> week </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}{1} </color>in the<color=#00FF00FF> month </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ScoreRankPraiseImg_Text", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> history </color>");
 		
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_GameOverImg_GameOverBeforeInfoImg_Text", GameOverImgScp.STATUS.NEXTLEVEL), "下一关");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_GameOverImg_GameOverBeforeInfoImg_Text", GameOverImgScp.STATUS.GAMEOVER), "游戏结束");
@@ -356,10 +356,10 @@ namespace Language
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#00FF00FF> 当月 </color>榜单第<color=#FFFF00FF> {0} </color>");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#00FF00FF> 历史 </color>榜单第<color=#FFFF00FF> {0} </color>");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.NONE), "Not in any list");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> today </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> week </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> month </color>");
-			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}th </color>in<color=#00FF00FF> history </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.DAY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> today </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.WEEK), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> week </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.MONTH), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> month </color>");
+			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_GameOverImg_GameOverStatisticModImg_GameOverStatisticImg_Title", ToolsStatisticsDimButtonScp.Dimension.HISTORY), "<color=#FFFF00FF> {0}{1} </color>in<color=#00FF00FF> history </color>");
 		
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.CH, "Canvas2_ToolsGiftButton_Img"), "CubeClear/Menu/daoju08");
 			languageConf.Add(GetKey(GameStarterScp.GAME.CUBECLEAR, LanguageType.EN, "Canvas2_ToolsGiftButton_Img"), "CubeClear/Menu/En/daoju08");
