@@ -9,7 +9,7 @@ public class RateInAppTestScp : MonoBehaviour
     public void Click()
     {
         // Needs a scene object named "CanvasRate" that carries CanvasRateScp.
-        CanvasRateScp rate = GameObject.Find("CanvasRate").GetComponent<CanvasRateScp>() as CanvasRateScp;
+        CanvasRateScp rate = GameObject.Find("CanvasRate").GetComponent<CanvasRateScp>();
         rate.ShowRate();
     }
 }

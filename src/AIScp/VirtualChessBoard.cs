@@ -2498,7 +2498,7 @@ namespace AIScp {
             foreach (var virtualPiece in this.PieceIter()) {
                 int row = (int)virtualPiece.rowCol.x;
                 int col = (int)virtualPiece.rowCol.y;
-                if ((int)virtualPiece.status == (int)PieceScp.STATUS.BACK) {
+                if (virtualPiece.status == PieceScp.STATUS.BACK) {
                     if (!netAdd) {
                         pieceList.Add(new Vector2Int(row, col));
                         netAdd = true;
@@ -2553,7 +2553,7 @@ namespace AIScp {
                     int col = (int)piece.rowCol.y;
                     // Only the first face-down piece in scan order produces a roll, because one
                     // action flips one piece.
-                    if ((int)piece.status == (int)PieceScp.STATUS.BACK) {
+                    if (piece.status == PieceScp.STATUS.BACK) {
 
                         //一次动作只能翻一个棋子
                         if (rollPieceActionList.Count <= 0) {
@@ -2601,7 +2601,7 @@ namespace AIScp {
         public List<PieceAction> GenPieceAction(int row, int col) {
             List<PieceAction> pieceActionList = new List<PieceAction>();
             VirtualPiece piece = this.pieces[row, col];
-            if ((int)piece.status == (int)PieceScp.STATUS.BACK) {
+            if (piece.status == PieceScp.STATUS.BACK) {
                 PieceAction pieceAction1 = new PieceAction();
                 pieceAction1.id = PieceAction.ID.ROLL;
                 pieceAction1.camp = piece.camp;

@@ -10,7 +10,7 @@ namespace Rate
     {
         public void Click()
         {
-            CanvasRateScp rateCanvas = transform.parent.parent.GetComponent<CanvasRateScp>() as CanvasRateScp;
+            CanvasRateScp rateCanvas = transform.parent.parent.GetComponent<CanvasRateScp>();
             rateCanvas.ShowComment();
 
             StatisticScp.RecordComment();

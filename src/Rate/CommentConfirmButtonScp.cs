@@ -10,7 +10,7 @@ namespace Rate
             Transform commentConfirmImage = transform.parent;
             commentConfirmImage.gameObject.SetActive(false);
 
-            CanvasRateScp canvasRateScp = transform.parent.parent.GetComponent<CanvasRateScp>() as CanvasRateScp;
+            CanvasRateScp canvasRateScp = transform.parent.parent.GetComponent<CanvasRateScp>();
             // Closing the confirmation also hides the like panel, which stays open behind the
             // comment panels.
             canvasRateScp.OffOuterRate();

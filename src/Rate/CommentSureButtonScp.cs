@@ -9,9 +9,9 @@ namespace Rate
         {
             // The typed text is looked up but not used further here.
             GameObject commentInputFieldGameObject = GameObject.Find("CommentInputField");
-            Text text = commentInputFieldGameObject.transform.Find("Text").GetComponent<Text>() as Text;
+            Text text = commentInputFieldGameObject.transform.Find("Text").GetComponent<Text>();
 
-            CanvasRateScp rateCanvas = transform.parent.parent.GetComponent<CanvasRateScp>() as CanvasRateScp;
+            CanvasRateScp rateCanvas = transform.parent.parent.GetComponent<CanvasRateScp>();
             // The confirmation opens before this comment panel (the button's parent) is hidden.
             rateCanvas.ShowCommentConfirm();
 

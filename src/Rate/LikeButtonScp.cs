@@ -13,7 +13,7 @@ namespace Rate
 
         public void Click()
         {
-            CanvasRateScp rate = transform.parent.parent.GetComponent<CanvasRateScp>() as CanvasRateScp;
+            CanvasRateScp rate = transform.parent.parent.GetComponent<CanvasRateScp>();
             // The panel is hidden and the choice recorded before the store page opens.
             rate.OffOuterRate();
 

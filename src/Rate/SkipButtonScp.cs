@@ -9,7 +9,7 @@ namespace Rate
         {
             // A skip leaves the Android prompt allowed again once a day has passed.
             StatisticScp.RecordRateSkip();
-            CanvasRateScp rate = transform.parent.parent.GetComponent<CanvasRateScp>() as CanvasRateScp;
+            CanvasRateScp rate = transform.parent.parent.GetComponent<CanvasRateScp>();
             rate.OffOuterRate();
         }
     }
