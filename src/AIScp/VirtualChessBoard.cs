@@ -2987,8 +2987,7 @@ namespace AIScp {
             // This matches the layout the string constructor parses: pieces joined by ';', then
             // seven fields joined by '|'. Only board state, camps and counters are written; the
             // undo stacks and the repetition queue are not.
-            string str = $"{string.Join(";", pieceStrList.ToArray())}|{campPlayerStr}|{campAIStr}|{this.bianshengCntRed}|{this.bianshengCntBlue}|{this.rangziCntRed}|{this.rangziCntBlue}|{this.undoCntPlayer}";
-            return str;
+            return $"{string.Join(";", pieceStrList.ToArray())}|{campPlayerStr}|{campAIStr}|{this.bianshengCntRed}|{this.bianshengCntBlue}|{this.rangziCntRed}|{this.rangziCntBlue}|{this.undoCntPlayer}";
         }
     }
 

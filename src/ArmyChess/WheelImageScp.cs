@@ -42,8 +42,7 @@ namespace ArmyChess
                 }
                 pieceList[needle].AddOutline();
                 voicePlayScp.PlayAudio_Touch2();
-                float t = 0.1f;
-                yield return new WaitForSeconds(t);
+                yield return new WaitForSeconds(0.1f);
             }
             // After StopWheel the needle moves a few more steps before settling; Range is drawn
             // again on each check, so the number of steps varies.
@@ -57,8 +56,7 @@ namespace ArmyChess
                 }
                 pieceList[needle].AddOutline();
                 voicePlayScp.PlayAudio_Touch2();
-                float t = 0.1f;
-                yield return new WaitForSeconds(t);
+                yield return new WaitForSeconds(0.1f);
             }
 
 

@@ -53,15 +53,13 @@ namespace CubeClear
         private Transform GetAwardToggleTrans(int idx)
         {
             string transName = string.Format("AwardToggle{0}", idx);
-            Transform trans = this.transform.Find(transName);
-            return trans;
+            return this.transform.Find(transName);
         }
 
         private Transform GetBluePrintModTrans(int idx)
         {
             string transName = string.Format("BluePrintMod{0}", idx);
-            Transform trans = this.transform.Find(transName);
-            return trans;
+            return this.transform.Find(transName);
         }
 
         /// <summary>

@@ -486,8 +486,7 @@ namespace Language
 				paths.Add(t.name);
 			}
 			paths.Reverse();
-			string path = string.Join("_", paths.ToArray());
-			return path;
+			return string.Join("_", paths.ToArray());
 		}
 		/// <summary>
 		/// Resolves the active game, mode and language from PlayerPrefs on every call. All three

@@ -39,8 +39,7 @@ namespace PlayerScp
         public PieceAction AIRun(VirtualChessBoard vChessBoard,int threadNum)
         {
             ai = new AI(vChessBoard, camp);
-            PieceAction pieceAction = ai.NextStep(threadNum);
-            return pieceAction;
+            return ai.NextStep(threadNum);
         }
         /// <summary>
         /// Reads from the AI built by the most recent AIRun, so AIRun must have run first.
