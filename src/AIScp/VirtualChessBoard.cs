@@ -232,11 +232,11 @@ namespace AIScp {
             }
 
             //解析pieceData
-            string[] pieceDataLen = pieceData.Split(';');
+            string[] pieceDataItems = pieceData.Split(';');
             // Each ';'-separated entry becomes one piece at its own row and column and is counted
             // in pieceNum. Scores are computed only after all pieces are placed, because bomb and
             // engineer values depend on the counts.
-            foreach (string rowColCampRoleStatus in pieceDataLen) {
+            foreach (string rowColCampRoleStatus in pieceDataItems) {
                 VirtualPiece virtualPiece1 = new VirtualPiece(rowColCampRoleStatus);
                 int row1 = (int)virtualPiece1.rowCol.x;
                 int col1 = (int)virtualPiece1.rowCol.y;
@@ -992,8 +992,8 @@ namespace AIScp {
                     pieceAction1.ExchangeEScore();
                     pieceAction.eScoreOwn = pieceAction1.eScoreOwn;
                     pieceAction.eScoreOther = pieceAction1.eScoreOther;
-                    float wid0 = pieceAction.GetEScore();
-                    if ((wid0 > alpha) && (wid0 < beta)) {
+                    float probeScore = pieceAction.GetEScore();
+                    if ((probeScore > alpha) && (probeScore < beta)) {
                         pieceAction1 = this.PVS(camp, deepth + 1, maxDeepth, -beta, -alpha, !isOwn, endTime);
                         pieceAction1.ExchangeEScore();
                         pieceAction.eScoreOwn = pieceAction1.eScoreOwn;
@@ -1599,10 +1599,10 @@ namespace AIScp {
             Dictionary<string, int> visited = new Dictionary<string, int>();
             // Between rail squares a depth-first search is used. The result includes the start
             // square. It is not necessarily the shortest path.
-            return this.SearchDitieRoute2XX(role, rowFrom, colFrom, rowFrom, colFrom, rowTo, colTo, visited);
+            return this.SearchDitieRoute2(role, rowFrom, colFrom, rowFrom, colFrom, rowTo, colTo, visited);
         }
 
-        private List<Vector2Int> SearchDitieRoute2XX(PieceScp.ROLE role, int rowPre, int colPre, int rowCur, int colCur, int rowTo, int colTo, Dictionary<string, int> visited) {
+        private List<Vector2Int> SearchDitieRoute2(PieceScp.ROLE role, int rowPre, int colPre, int rowCur, int colCur, int rowTo, int colTo, Dictionary<string, int> visited) {
             // A square is marked when entered and never unmarked, so a dead end stays blocked for
             // the rest of the search.
             visited[PieceScp.GetKey(rowCur, colCur)] = 1;
@@ -1641,7 +1641,7 @@ namespace AIScp {
                 }
 
                 //进一步延伸
-                List<Vector2Int> pieceList = this.SearchDitieRoute2XX(role, rowCur, colCur, rowNeighbour, colNeighbour, rowTo, colTo, visited);
+                List<Vector2Int> pieceList = this.SearchDitieRoute2(role, rowCur, colCur, rowNeighbour, colNeighbour, rowTo, colTo, visited);
                 if (pieceList.Count > 0) {
                     pieceList.Insert(0, new Vector2Int(rowCur, colCur));
                     return pieceList;
@@ -2492,16 +2492,16 @@ namespace AIScp {
             List<Vector2Int> pieceList = new List<Vector2Int>();
 
             //放置一个背面的棋子
-            bool netAdd = false;
+            bool backAdd = false;
             // Only one face-down square enters the candidate list, so a roll is never more likely
             // than moving any single own piece.
             foreach (var virtualPiece in this.PieceIter()) {
                 int row = (int)virtualPiece.rowCol.x;
                 int col = (int)virtualPiece.rowCol.y;
                 if (virtualPiece.status == PieceScp.STATUS.BACK) {
-                    if (!netAdd) {
+                    if (!backAdd) {
                         pieceList.Add(new Vector2Int(row, col));
-                        netAdd = true;
+                        backAdd = true;
                     }
                 }
                 else if (virtualPiece.camp == camp) {
@@ -2811,11 +2811,11 @@ namespace AIScp {
                 int row = (int)virtualPiece.rowCol.x;
                 int col = (int)virtualPiece.rowCol.y;
                 ChessBoardScp.ENCAMPMENT encampment = ChessBoardScp.GetEncampment(row, col);
-                bool is18KK = true;
+                bool isInnerRow = true;
                 // The first and last rows (0 and 11) are handled separately and only get the
                 // lowest roll priority.
                 if (row == 0 || row == 11) {
-                    is18KK = false;
+                    isInnerRow = false;
                 }
 
 
@@ -2878,10 +2878,10 @@ namespace AIScp {
                         }
                     }
 
-                    if (isFengpan && is18KK) {
+                    if (isFengpan && isInnerRow) {
                         fengpan0Encamp.Add(virtualPiece);
                     }
-                    else if (is18KK) {
+                    else if (isInnerRow) {
                         fengpan1Encamp.Add(virtualPiece);
                     } else {
                         fengpanEncampOther.Add(virtualPiece);
@@ -2966,10 +2966,10 @@ namespace AIScp {
 
             foreach(var piece in this.PieceIter()){
                 var camp = piece.camp;
-                var campStatus = piece.status;
-                var camp1 = piece.role;
-                statisticDict[camp][camp1][campStatus] += 1;
-                statisticDict[camp][camp1][PieceScp.STATUS.DEAD] -= 1;
+                var status = piece.status;
+                var role = piece.role;
+                statisticDict[camp][role][status] += 1;
+                statisticDict[camp][role][PieceScp.STATUS.DEAD] -= 1;
             }
 
             return statisticDict;

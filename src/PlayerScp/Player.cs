@@ -73,11 +73,11 @@ namespace PlayerScp
             // The board snapshot is taken before the click takes effect, so attack and route
             // checks see the position as it was.
             VirtualChessBoard vChessBoard = VirtualChessBoard.Create(chessBoardScp);
-            Transform pieceFctTrans = chessBoardScp.GetPiece(row, col);
+            Transform clickPieceTrans = chessBoardScp.GetPiece(row, col);
             ChessBoardScp.ENCAMPMENT encamp= ChessBoardScp.GetEncampment(row, col);
-            if (pieceFctTrans != null)
+            if (clickPieceTrans != null)
             {
-                PieceScp clickPieceScp = pieceFctTrans.GetComponent<PieceScp>();
+                PieceScp clickPieceScp = clickPieceTrans.GetComponent<PieceScp>();
                 PieceScp.CAMP campTo = clickPieceScp.GetCamp();
                 PieceScp.ROLE roleTo = clickPieceScp.GetRole();
                 PieceScp.STATUS statusTo = clickPieceScp.GetStatus();
@@ -101,7 +101,7 @@ namespace PlayerScp
                             // The outline of a previously selected piece is not cleared here.
                             chessBoardScp.AddOutline(row, col);
                             chessBoardScp.ZoomOutline(row, col, true);
-                            this.pieceChoosed = pieceFctTrans;
+                            this.pieceChoosed = clickPieceTrans;
                         }
                         else
                         {
