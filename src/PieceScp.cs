@@ -253,7 +253,7 @@ public class PieceScp : MonoBehaviour
         }
         // A piece standing in a camp cannot be attacked. This check runs before the mine and flag
         // rules, which set their own result afterwards.
-        if (encampTo == 0 || encampTo == ChessBoardScp.ENCAMPMENT.XINGYIN)//攻击目标在行营中，地雷、军旗不能走
+        if (encampTo == ChessBoardScp.ENCAMPMENT.XINGYIN)//攻击目标在行营中，地雷、军旗不能走
         {
             if (roleTo != ROLE.JUNQI && roleTo != ROLE.DILEI)
                 attackRes = -1;

@@ -44,7 +44,7 @@ public class ArmyChessTests
     void WaitPlayerTurn(int turns) { Assert.True(EnginePlayer.RunUntil(() => LogCount("Player's turn") >= turns, 30)); }
     void LoadText(string text)
     {
-        File.WriteAllText(Application.persistentDataPath + "/ChessBoardRecord_Test.txt", text);
+        File.WriteAllText(Application.persistentDataPath + "/" + ArmyChess.TestSaveChessBoardButtonScp.fileName, text);
         Assert.True(EnginePlayer.Click("TestLoadButton"));
     }
 

@@ -11,7 +11,7 @@ namespace ArmyChess
         void Start()
         {
             // Uses the same file name that the save button writes to.
-            filePath = Application.persistentDataPath + "/ChessBoardRecord_Test.txt";
+            filePath = Application.persistentDataPath + "/" + TestSaveChessBoardButtonScp.fileName;
             chessBoardScp = GameObject.Find("ChessBoard").GetComponent<ChessBoardScp>();
         }
         public void Click()
